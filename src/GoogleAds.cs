@@ -63,7 +63,7 @@ public class GoogleAds : MonoBehaviour {
 		interstitial.OnAdLeavingApplication += HandleInterstitialLeftApplication;
 		
 		// Load an interstitial ad.
-		AdRequest request = new AdRequest.Builder ().Build ();
+		AdRequest request = createAdRequest ();
 		interstitial.LoadAd (request);
 	}
 	

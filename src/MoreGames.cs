@@ -31,7 +31,7 @@ public class MoreGames : MonoBehaviour {
 		if (this.gameObject.name == "MoreGamesClose") {
 			System.Diagnostics.Process.GetCurrentProcess().Kill();
 		} else if (this.gameObject.name == "MoreGamesOk") {
-			Chartboost.showMoreApps (CBLocation.Startup);
+			GoogleAds.instance.MoreGames ();
 		}
 	}
 }

@@ -20,7 +20,7 @@ public class NoAdsScript : MonoBehaviour {
 			InApp_NoAds.instance.NoAds();
 		}
 		if (this.gameObject.name == "GameOverMoreGames") {
-			ChartboostSDK.Chartboost.showMoreApps (ChartboostSDK.CBLocation.Startup);
+			GoogleAds.instance.MoreGames ();
 		}
 	}
 }

@@ -602,7 +602,7 @@ public class ProjectileDragging : MonoBehaviour
 				// i equals Lifes.Length at this point, so a power spawns only when the Lifes array
 				// has 1 or 3 entries.
 				if (i == 1 || i == 3) {
-					int powerIndex = UnityEngine.Random.Range(0, 1);
+					int powerIndex = UnityEngine.Random.Range(0, 2);
 					GameObject newPower = Powers[powerIndex];
 					if ((powerIndex == 0) && (!newPower.activeInHierarchy)) {
 						newPower.SetActive(true);
