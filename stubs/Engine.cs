@@ -76,7 +76,9 @@ namespace UnityEngine {
 
 		public void SetActive (bool value) {
 			activeSelf = value;
-			Engine.WakeAll ();
+			if (value) {
+				Engine.WakeAll ();
+			}
 		}
 
 		internal T Attach<T> (T component) where T : Component {
