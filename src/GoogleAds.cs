@@ -94,7 +94,8 @@ public class GoogleAds : MonoBehaviour {
 	public  void HandleInterstitialClosed(object sender, EventArgs args)
 	{
 		// A shown interstitial cannot be shown again, so a fresh one is requested and loaded for
-		// the next time.
+		// the next time. The shown one is released first.
+		interstitial.Destroy ();
 		RequestInterstitial ();
 	}
 	public  void HandleInterstitialLeftApplication(object sender, EventArgs args)

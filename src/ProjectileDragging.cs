@@ -62,6 +62,8 @@ public class ProjectileDragging : MonoBehaviour
 	public GameObject Projectile;
 	public GameObject LifeManagement;
 	public GameObject PauseButton;
+	bool obstaclesSpawning;
+	Coroutine destroyTimer;
 
 	void Awake() {
 		// Awake runs again from ResetProjectile. With no lives left, the game-over panels are left
@@ -97,8 +99,10 @@ public class ProjectileDragging : MonoBehaviour
 		SlingshotMiddleVector = new Vector3((LeftSlingshotOrigin.position.x + RightSlingshotOrigin.position.x) / 2f,
 			(LeftSlingshotOrigin.position.y + RightSlingshotOrigin.position.y) / 2f, 0);
 
-		// Obstacles spawn only during play, not while the menu is showing.
-		if (gameObject.activeInHierarchy && !MenuScreen.activeInHierarchy) {
+		// Obstacles spawn only during play, not while the menu is showing, and one loop serves all
+		// later resets.
+		if (!obstaclesSpawning && gameObject.activeInHierarchy && !MenuScreen.activeInHierarchy) {
+			obstaclesSpawning = true;
 			StartCoroutine(SpawnObstacles());
 		}
 
@@ -179,8 +183,8 @@ public class ProjectileDragging : MonoBehaviour
 	IEnumerator DestroyAfter(float seconds) {
 		yield return new WaitForSeconds(seconds);
 
-		// A spring still present means ResetProjectile already ran (after a life loss collider
-		// hit), so only a stone still in flight is charged and reset here.
+		// ResetProjectile stops this timer, so it fires only for a throw still under way, and only
+		// a stone that has left its spring is charged and reset here.
 		if (spring == null) {
 			NewProjectile();
 			CheckLifesNumber();
@@ -220,11 +224,13 @@ public class ProjectileDragging : MonoBehaviour
 		// a pull of 2 units gives speed 40.
 		GetComponent<Rigidbody2D>().velocity = new Vector2(v2.x, v2.y) * ThrowSpeed * distance;
 
-		// These two flags decide on later collisions whether the throw counts as a miss. Apple,
-		// Life and Powers hits set TargetGotHitStatus to 1.
+		// These flags decide on later collisions whether the throw counts as a miss, and start clear
+		// for each throw. Apple, Life and Powers hits set TargetGotHitStatus to 1.
 		PlayerPrefs.SetInt("StoneThrownStatus", 1);
 		PlayerPrefs.SetInt("TargetGotHitStatus", 0);
-		StartCoroutine(DestroyAfter(2));
+		PlayerPrefs.SetInt("LifeAppleGotHitStatus", 0);
+		PlayerPrefs.SetInt("BadAppleGotHitStatus", 0);
+		destroyTimer = StartCoroutine(DestroyAfter(2));
 	}
 
 	void Dragging() {
@@ -297,6 +303,7 @@ public class ProjectileDragging : MonoBehaviour
 			if (DataManager.NumberOfLifes <= 3 && DataManager.NumberOfLifes >= 1) {
 				DataManager.NumberOfLifes--;
 				PlayerPrefs.SetInt("BadAppleGotHitStatus", 1);
+				PlayerPrefs.SetInt("StoneThrownStatus", 0);
 				CheckLifesNumber();
 			}
             
@@ -466,6 +473,10 @@ public class ProjectileDragging : MonoBehaviour
 	
 	public void ResetProjectile() {
 		
+		// The timer of the throw that ended here must not charge or reset the next throw.
+		if (destroyTimer != null) {
+			StopCoroutine(destroyTimer);
+		}
 		// Puts the stone back on the sling as a kinematic body held by a fresh spring. It stays
 		// there until the next release.
 		gameObject.transform.position = AssignLeftPositionNew.instance.ProjectileOriginalPositionAfterScreenLoad;
@@ -566,8 +577,8 @@ public class ProjectileDragging : MonoBehaviour
 
 	public void CheckLifesNumber() {
 		// Destroy is deferred to the end of the frame, so the game-over steps below still run on
-		// this object.
-		if (DataManager.NumberOfLifes == 0) {
+		// this object, once: a later call finds the game-over panel showing.
+		if (DataManager.NumberOfLifes == 0 && !GameOver.activeInHierarchy) {
 			Destroy (gameObject);
 			DataManager.SaveNewScore();
 			StopCoroutine("SpawnObstacles");

@@ -158,15 +158,27 @@ namespace UnityEngine {
 		internal bool awoken, started;
 
 		// Runs to the first yield now; the frame loop resumes it.
-		public void StartCoroutine (IEnumerator routine) {
-			Engine.Routine r = new Engine.Routine { owner = this, steps = routine };
+		public Coroutine StartCoroutine (IEnumerator routine) {
+			Coroutine r = new Coroutine { owner = this, steps = routine };
 			Engine.routines.Add (r);
 			Engine.Resume (r);
+			return r;
+		}
+
+		// A coroutine that stops itself finishes its current step.
+		public void StopCoroutine (Coroutine routine) {
+			Engine.routines.Remove (routine);
 		}
 
 		// The engine stops by name only the coroutines started by name, and the scripts start none.
 		public void StopCoroutine (string methodName) {
 		}
+	}
+
+	public class Coroutine {
+		internal MonoBehaviour owner;
+		internal IEnumerator steps;
+		internal float until;
 	}
 
 	public class WaitForSeconds {
@@ -193,15 +205,9 @@ namespace UnityEngine {
 
 	// The host's side of the engine: the loaded scene and the frame step.
 	public static class Engine {
-		internal class Routine {
-			public MonoBehaviour owner;
-			public IEnumerator steps;
-			public float until;
-		}
-
 		public static List<GameObject> objects = new List<GameObject> ();
 		public static KeyValuePair<string, Action>[] levels = new KeyValuePair<string, Action>[0];
-		internal static List<Routine> routines = new List<Routine> ();
+		internal static List<Coroutine> routines = new List<Coroutine> ();
 		internal static List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>> ();
 		internal static int levelToLoad = -1;
 		static bool loading;
@@ -224,8 +230,8 @@ namespace UnityEngine {
 					Call (s, "Update");
 				}
 			}
-			foreach (Routine r in routines.ToList ()) {
-				if (Time.time >= r.until) {
+			foreach (Coroutine r in routines.ToList ()) {
+				if (Time.time >= r.until && routines.Contains (r)) {
 					Resume (r);
 				}
 			}
@@ -284,7 +290,7 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void Resume (Routine r) {
+		internal static void Resume (Coroutine r) {
 			if (r.owner.destroyed || !r.steps.MoveNext ()) {
 				routines.Remove (r);
 				return;

@@ -132,11 +132,15 @@ public class GameTests {
 
 	[Fact]
 	public void BadAppleHit_CostsALife () {
-		Play ("click Play");
+		Play ("click Play", "drag 60 80", "release");
 		Stone.BadApples[0].SetActive (true);
 		Play ("hit BadApple1");
 		Assert.Equal (2, LitLives ());
 		Assert.Null (Find ("BadApple1"));
+		Play ("wait 2.1");
+		Assert.Equal (2, LitLives ());
+		Play (Miss);
+		Assert.Equal (1, LitLives ());
 	}
 
 	[Fact]
@@ -193,6 +197,9 @@ public class GameTests {
 		Assert.NotNull (Find ("Stone").GetComponent<SpringJoint2D> ());
 		Play (Miss);
 		Assert.Equal (1, LitLives ());
+		Play ("wait 1", "drag 60 80", "release", "wait 1");
+		Assert.Equal (1, LitLives ());
+		Assert.NotEqual (-6.17f, Find ("Stone").transform.position.x, 2);
 	}
 
 	[Fact]
@@ -225,6 +232,14 @@ public class GameTests {
 		Assert.Equal (1, Count ("Life"));
 		Play ("wait 2");
 		Assert.Equal (0, Count ("Life"));
+		bool power3 = false;
+		for (int round = 0; round < 20 && !power3; round++) {
+			PlayerPrefs.SetInt ("NewLifeGenerationCount", 5);
+			Play ("hit " + GameObject.FindGameObjectsWithTag ("Apple")[0].name, "wait 2.1");
+			power3 = Stone.Powers[1].activeSelf;
+			Play ("wait 7");
+		}
+		Assert.True (power3);
 	}
 
 	[Fact]
@@ -358,7 +373,10 @@ public class GameTests {
 	public void Birds_ComeEveryTenSecondsOnceTheStoneStartsInPlay () {
 		Play ("click Play", "wait 10.1");
 		Assert.Equal (0, Count ("Bird"));
-		Play ("hit LeftColliders", "wait 10.1");
+		for (int reset = 0; reset < 8; reset++) {
+			Play ("hit LeftColliders");
+		}
+		Play ("wait 10.1");
 		GameObject bird = Assert.Single (GameObject.FindGameObjectsWithTag ("Bird"));
 		Play ("wait 10");
 		Assert.False (bird.activeSelf);
