@@ -117,9 +117,9 @@ public class ProjectileDragging : MonoBehaviour
 
 	}
 
-	void DisplayTrajectoryLineRenderer2(float distance) {
+	void DisplayTrajectoryLineRenderer(float distance) {
 
-		SetTrajectoryLineRenderesActive(true);
+		SetTrajectoryLineRenderersActive(true);
 		Vector3 v2 = SlingshotMiddleVector - transform.position;
 		int segmentCount = 15;
 		Vector2[] segments = new Vector2[segmentCount];
@@ -132,8 +132,8 @@ public class ProjectileDragging : MonoBehaviour
 		for (int i = 1; i < segmentCount; i++) {
 			// Samples are 5 fixed steps apart. With a fixed step of 0.02 s that is 0.1 s per
 			// segment, so the 14 segments cover 1.4 s of flight.
-			float time2 = i * Time.fixedDeltaTime * 5;
-			segments[i] = segments[0] + segVelocity * time2 + 0.5f * Physics2D.gravity * Mathf.Pow(time2, 2);
+			float time = i * Time.fixedDeltaTime * 5;
+			segments[i] = segments[0] + segVelocity * time + 0.5f * Physics2D.gravity * Mathf.Pow(time, 2);
 
 		}
 
@@ -143,7 +143,7 @@ public class ProjectileDragging : MonoBehaviour
 			TrajectoryLineRenderer.SetPosition(i, segments[i]);
 	}
 	
-	void SetTrajectoryLineRenderesActive(bool active) {
+	void SetTrajectoryLineRenderersActive(bool active) {
 		TrajectoryLineRenderer.sortingLayerName = "Foreground";
 		TrajectoryLineRenderer.sortingOrder = 5; 
 
@@ -214,7 +214,7 @@ public class ProjectileDragging : MonoBehaviour
 		clickedOn = false;
         GetComponent<AudioSource>().Play();
 
-		SetTrajectoryLineRenderesActive(false);
+		SetTrajectoryLineRenderersActive(false);
 		GetComponent<TrailRenderer>().enabled = true;
 
 		float distance = Vector3.Distance(SlingshotMiddleVector, transform.position);
@@ -251,7 +251,7 @@ public class ProjectileDragging : MonoBehaviour
 		transform.position = mouseWorldPoint;
 
 		float distance = Vector3.Distance(SlingshotMiddleVector, transform.position);
-		DisplayTrajectoryLineRenderer2(distance);
+		DisplayTrajectoryLineRenderer(distance);
 	}
 
 	void LineRendererUpdate() {
@@ -515,7 +515,7 @@ public class ProjectileDragging : MonoBehaviour
 		// A missing key reads as 0.
 		if (count == 5) {
 
-			SpawnLifeOrObstacle ();
+			SpawnLifeAndPower ();
 			PlayerPrefs.SetInt("NewLifeGenerationCount", 0);
 		} else {
 			count++;
@@ -599,7 +599,7 @@ public class ProjectileDragging : MonoBehaviour
 		}
 	}
 
-	void SpawnLifeOrObstacle() {
+	void SpawnLifeAndPower() {
 	
 		int lifeIndex = UnityEngine.Random.Range(0, Lifes.Length);
 		for (int i = 0; i < Lifes.Length; i++) {
@@ -645,28 +645,28 @@ public class ProjectileDragging : MonoBehaviour
 			yield return new WaitForSeconds(10);
 
 			int randXPos = UnityEngine.Random.Range(0, 1);
-			int powerIndex = UnityEngine.Random.Range(0, Obstacles.Length);
+			int obstacleIndex = UnityEngine.Random.Range(0, Obstacles.Length);
 			
 			
 			if (randXPos == 0) {
-				GameObject newObstacle = Obstacles[powerIndex];
+				GameObject newObstacle = Obstacles[obstacleIndex];
 				// If the chosen obstacle is already showing, nothing spawns this round.
 				if (!newObstacle.activeInHierarchy) {
 					newObstacle.SetActive(true);
-					StartCoroutine(SetActiveFalaseAfter(newObstacle, 10f));
+					StartCoroutine(SetActiveFalseAfter(newObstacle, 10f));
 				}
 			}
 			if (randXPos == 1) {
-				GameObject newObstacle = Obstacles[powerIndex];
+				GameObject newObstacle = Obstacles[obstacleIndex];
 				if (!newObstacle.activeInHierarchy) {
 					newObstacle.SetActive(true);
-					StartCoroutine(SetActiveFalaseAfter(newObstacle, 10f));
+					StartCoroutine(SetActiveFalseAfter(newObstacle, 10f));
 				}
 			}
 		}
 	}
 
-	IEnumerator SetActiveFalaseAfter(GameObject gameObj, float seconds) {
+	IEnumerator SetActiveFalseAfter(GameObject gameObj, float seconds) {
 		yield return new WaitForSeconds(seconds);
 		if (gameObj.activeInHierarchy) {
 			gameObj.SetActive(false);
