@@ -9,7 +9,7 @@ public class GoogleAds : MonoBehaviour {
 	
 	public static GoogleAds instance;
 	
-	bool temp;
+	bool heyzapInterstitialHandled;
 
 	InterstitialAd interstitial;
 	void Awake(){
@@ -24,10 +24,10 @@ public class GoogleAds : MonoBehaviour {
 	}
 
 	void Update() {
-		// temp lets the Heyzap interstitial fire at most once per component. It is set even when
+		// The flag lets the Heyzap interstitial fire at most once per component. It is set even when
 		// the ad is skipped, so a restart with GameOverPlay 1 shows no ad for this scene load.
-		if (Heyzap.HZInterstitialAd.IsAvailable () && temp == false &&  PlayerPrefs.GetInt ("AppleShooterNoAds") != 1) {
-			temp = true;			
+		if (Heyzap.HZInterstitialAd.IsAvailable () && heyzapInterstitialHandled == false &&  PlayerPrefs.GetInt ("AppleShooterNoAds") != 1) {
+			heyzapInterstitialHandled = true;			
 			if (PlayerPrefs.GetInt ("GameOverPlay") == 0)
 			{
 				Heyzap.HZInterstitialAd.Show();
@@ -51,9 +51,8 @@ public class GoogleAds : MonoBehaviour {
 	//*../To Show Google Interstitial..*//
 	public void RequestInterstitial()
 	{
-		string adUnitId = INTERSTITIAL_ID;
 		// Create an interstitial.
-		interstitial = new InterstitialAd (adUnitId);
+		interstitial = new InterstitialAd (INTERSTITIAL_ID);
 		
 		// Register for ad events.
 		interstitial.OnAdLoaded += HandleInterstitialLoaded;
@@ -63,8 +62,7 @@ public class GoogleAds : MonoBehaviour {
 		interstitial.OnAdLeavingApplication += HandleInterstitialLeftApplication;
 		
 		// Load an interstitial ad.
-		AdRequest request = createAdRequest ();
-		interstitial.LoadAd (request);
+		interstitial.LoadAd (createAdRequest ());
 	}
 	
 	public AdRequest createAdRequest()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ChartboostSDK;
 
 public class MoreGames : MonoBehaviour {
 	public GameObject moreGames;
