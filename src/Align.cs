@@ -22,53 +22,51 @@ public class Align : MonoBehaviour
 
 	void Start ()
 	{
-		AlignGameObject ((int)alignment, offset);
+		AlignGameObject (alignment, offset);
 	}
 
-	void AlignGameObject (int i, Vector2 off)
+	void AlignGameObject (Alignment anchor, Vector2 off)
 	{
 		Transform c = Camera.main.transform;
 		// Depth is the distance from the camera to this object along the view axis, so
 		// ScreenToWorldPoint keeps the object on its current depth plane.
 		float d = Vector3.Project (c.position - this.transform.position, c.forward).magnitude;
 		var v = new Vector3 (0, 0, d);
-		// Cases follow the Alignment enum order (0 = UpperLeft to 8 = LowerRight), so reordering
-		// the enum changes the anchor. Screen y grows upward, which is why Upper uses
-		// Screen.height.
-		switch (i) {
-		case 0:
+		// Screen y grows upward, which is why Upper uses Screen.height.
+		switch (anchor) {
+		case Alignment.UpperLeft:
 			v.x = 0 + off.x;
 			v.y = Screen.height + off.y;
 			break;
-		case 1:
+		case Alignment.UpperCenter:
 			v.x = Screen.width / 2f + off.x;
 			v.y = Screen.height + off.y;
 			break;
-		case 2:
+		case Alignment.UpperRight:
 			v.x = Screen.width+off.x;
 			v.y = Screen.height+off.y;
 			break;
-		case 3:
+		case Alignment.MiddleLeft:
 			v.x = 0+off.x;
 			v.y = Screen.height / 2f + off.y;
 			break;
-		case 4:
+		case Alignment.MiddleCenter:
 			v.x = Screen.width / 2f + off.x;
 			v.y = Screen.height / 2f + off.y;
 			break;
-		case 5:
+		case Alignment.MiddleRight:
 			v.x = Screen.width+off.x;
 			v.y = Screen.height / 2f + off.y;
 			break;
-		case 6:
+		case Alignment.LowerLeft:
 			v.x = 0 + off.x;
 			v.y = 0 + off.y;
 			break;
-		case 7:
+		case Alignment.LowerCenter:
 			v.x = Screen.width / 2f + off.x;
 			v.y = 0+off.y;
 			break;
-		case 8:
+		case Alignment.LowerRight:
 			v.x = Screen.width + off.x;
 			v.y = 0+off.y;
 			break;
