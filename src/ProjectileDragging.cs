@@ -563,7 +563,6 @@ public class ProjectileDragging : MonoBehaviour
                     }
                     else
                     {
-                        count = PlayerPrefs.GetInt("BadAppleSpawnCount");
                         count++;
                         PlayerPrefs.SetInt("BadAppleSpawnCount", count);
                     }
