@@ -6,10 +6,8 @@ public class LeftAndRightColliders : MonoBehaviour {
 	void Start () {
 		// The orthographic size is half the view height in world units.
 		float cameraHeight = Camera.main.orthographicSize * 2;
-		float cameraWidth = cameraHeight * Screen.width / Screen.height;
 		
 		Sprite sprite = spriteRenderer.sprite;
-		float spriteWidth = sprite.textureRect.width / sprite.pixelsPerUnit;
 		float spriteheight = sprite.textureRect.height / sprite.pixelsPerUnit;
 		// The width scale is fixed at 2. The height scale makes the wall 2.5 view heights tall: a
 		// 10-unit view and a 1-unit sprite give a scale of 25.
